@@ -24,17 +24,15 @@ public class LevelManager : MonoBehaviour
 
     void Update()
     {
-
+        if (Input.GetMouseButtonDown(0) && gameOver) {
+            GameManager.control.ClearedLevel();
+        }
     }
 
     void FixedUpdate() {
         if (player.transform.position.x >= endCoordinate && !gameOver) {
             Debug.Log("LEVEL WON");
             ClearedLevel();
-        } else {
-            if (Input.GetMouseButtonDown(0) && gameOver) {
-                GameManager.control.ClearedLevel();
-            }
         }
     }
 

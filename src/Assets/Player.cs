@@ -18,6 +18,7 @@ public class Player : MonoBehaviour
     private float cooldown = 3;
     private bool onCooldown = false;
     private float deathBoundray = -10;
+    private bool dead = false;
 
     // Start is called before the first frame update
     void Start()
@@ -56,7 +57,8 @@ public class Player : MonoBehaviour
             return;
         }
 
-        if (transform.position.y < deathBoundray) {
+        if (transform.position.y < deathBoundray && !dead) {
+            dead = true;
             GameManager.control.ResetLevel();
         }
 
