@@ -17,7 +17,7 @@ public class Player : MonoBehaviour
     public GameObject laserPrefab;
     private float cooldown = 3;
     private bool onCooldown = false;
-    private float deathBoundray = -10;
+    private float deathBoundary = -10;
     private bool dead = false;
 
     // Start is called before the first frame update
@@ -57,7 +57,7 @@ public class Player : MonoBehaviour
             return;
         }
 
-        if (transform.position.y < deathBoundray && !dead) {
+        if (transform.position.y < deathBoundary && !dead) {
             dead = true;
             GameManager.control.ResetLevel();
         }
