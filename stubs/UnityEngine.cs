@@ -99,7 +99,6 @@ public struct Vector3
 public struct Quaternion { }
 public struct Color { public static Color white, red; }
 public struct Bounds { public Vector3 extents; }
-public struct Ray2D { public Ray2D(Vector2 origin, Vector2 direction) { } }
 public class Texture : Object { }
 public class Rigidbody2D : Component { public Vector2 velocity; }
 

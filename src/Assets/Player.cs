@@ -63,7 +63,6 @@ public class Player : MonoBehaviour
         }
 
         RaycastHit2D hit = Physics2D.Raycast((Vector2)transform.position - (Vector2)sprite.bounds.extents, transform.TransformDirection(Vector3.down * 0.1f));
-        Ray2D ray = new Ray2D((Vector2)transform.position - (Vector2)sprite.bounds.extents, Vector2.down * 0.1f);
 
         Debug.DrawRay(transform.position - new Vector3(0.0f, 0.5f, 0.0f), Vector2.down * 0.1f, Color.red);
         Vector2 v = rb.velocity;
